@@ -44,9 +44,7 @@ namespace UnityEngine
     {
         public static T CreateInstance<T>() where T : ScriptableObject
         {
-            var instance = Activator.CreateInstance<T>();
-            instance.name = typeof(T).Name;
-            return instance;
+            return Activator.CreateInstance<T>();
         }
     }
 }
