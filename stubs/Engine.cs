@@ -13,6 +13,14 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> Objects = new List<GameObject>();
 
+        /// <summary>
+        /// Every component of the scene's objects, in the order they were added.
+        /// </summary>
+        internal static IEnumerable<Component> Components
+        {
+            get { return Objects.SelectMany(o => o.Components); }
+        }
+
         #endregion /Fields
 
 
@@ -32,7 +40,7 @@ namespace UnityEngine
         /// </summary>
         public static void Send(string message)
         {
-            foreach (var behaviour in Objects.SelectMany(o => o.Components).OfType<Behaviour>().ToList())
+            foreach (var behaviour in Components.OfType<Behaviour>().ToList())
             {
                 var method = behaviour.GetType().GetMethod(message,
                     BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);

@@ -31,7 +31,7 @@ namespace UnityEngine
         /// </summary>
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.Objects.SelectMany(o => o.Components).OfType<T>().FirstOrDefault();
+            return Engine.Components.OfType<T>().FirstOrDefault();
         }
 
         #endregion /Functions
