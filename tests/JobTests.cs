@@ -140,6 +140,7 @@ public class JobTests
         Assert.Equal(3f, scene.Body.velocity.x); // twice the push while reversing on the ground
 
         scene.Frame(0, 0, jump: true);
+        Assert.Equal(4f, scene.Body.velocity.y); // the jump's first step lifts the body
         Frames(scene, 2);
         Assert.True(scene.Body.position.y > 0);
         Assert.Equal(Color.magenta, scene.Sprite.color);
@@ -148,6 +149,14 @@ public class JobTests
         Assert.Equal(0f, scene.Body.position.y);
         Assert.Equal(new Color(1f, 1f, 1f, 1f), scene.Sprite.color);
         Assert.Equal(0f, scene.Body.velocity.x);
+
+        // Without a Movement, Start only warns and the player still decays on the ground.
+        scene = new GameScene();
+        scene.PlrCtrl.Movement = null;
+        scene.Start();
+        scene.Body.velocity = new Vector2(3f, 0f);
+        scene.Frame(0, 0);
+        Assert.Equal(2.7f, scene.Body.velocity.x, 3);
     }
 
     [Fact]

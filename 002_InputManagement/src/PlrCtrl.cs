@@ -214,7 +214,7 @@ public class PlrCtrl : MonoBehaviour, IScriptExecutor
         }
 
         // Deceleration
-        if (IsGrounded && !Movement.IsMovingForward.Value && !Movement.IsMovingBackward.Value)
+        if (IsGrounded && (!Movement || !Movement.IsMovingForward.Value && !Movement.IsMovingBackward.Value))
         {
             _newVelocityX *= 0.9f;
         }
@@ -243,7 +243,7 @@ public class PlrCtrl : MonoBehaviour, IScriptExecutor
         if (script.Index == PlrCtrl.CSI_JUMP)
         {
             IsJumping = true;
-            Movement.ApplyLimitedMovement(rb2d.velocity.y, script.VelocityModifier.y, 0, JumpImpulse);
+            rb2d.velocity = new Vector2(rb2d.velocity.x, Movement.ApplyLimitedMovement(rb2d.velocity.y, script.VelocityModifier.y, 0, JumpImpulse));
         }
 
         if (null != rb2d)
