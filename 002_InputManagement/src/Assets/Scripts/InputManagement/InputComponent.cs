@@ -243,8 +243,15 @@ namespace Assets.Scripts.InputManagement
         
         public void UpdateMovementFlags()
         {
-            IsMovingRight.Value = IsHoldingRight;
-            IsMovingLeft.Value = IsHoldingLeft;
+            // Start only warns when a flag is unassigned, so each is written only when assigned.
+            if (null != IsMovingRight)
+            {
+                IsMovingRight.Value = IsHoldingRight;
+            }
+            if (null != IsMovingLeft)
+            {
+                IsMovingLeft.Value = IsHoldingLeft;
+            }
         }
 
         public void UpdateInputHistory()
