@@ -350,11 +350,10 @@ namespace Assets.Scripts.InputManagement
             // List order sets priority: the first matching entry wins.
             Commands = new List<CommandEntry>();
 
-            // A double tap: the neutral between taps is recorded as its own entry. Index 10
-            // matches ScriptRunner.CSI_DASH_FORWARD.
+            // A double tap: the neutral between taps is recorded as its own entry.
             var dashForwardCommand = new CommandEntry(
                 name: "DASH_FORWARD",
-                scriptIndex: 10,
+                scriptIndex: ScriptRunner.CSI_DASH_FORWARD,
                 parts: new List<InputEnum>()
                 {
                     InputEnum.FORWARD,
@@ -368,7 +367,7 @@ namespace Assets.Scripts.InputManagement
 
             var dashBackwardCommand = new CommandEntry(
                 name: "DASH_BACK",
-                scriptIndex: 11,
+                scriptIndex: ScriptRunner.CSI_DASH_BACK,
                 parts: new List<InputEnum>()
                 {
                     InputEnum.BACK,
