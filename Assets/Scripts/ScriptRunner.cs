@@ -200,14 +200,14 @@ public class ScriptRunner : MonoBehaviour, ICommandReceiver
                 VelocityModifier = new Vector2(0,4)
             },
 
-            new CommandScript(CSI_DASH_FORWARD, "DASH_FORWARD", CSI_DASH_FORWARD)
+            new CommandScript(CSI_DASH_FORWARD, "DASH_FORWARD", 10)
             {
                 IsVelocityModifier = CommandScript.VelModOptions.Both,
                 VelocityModifier = new Vector2(2, 0)
 
             },
 
-            new CommandScript(CSI_DASH_BACK, "DASH_BACK", CSI_DASH_FORWARD)
+            new CommandScript(CSI_DASH_BACK, "DASH_BACK", 10)
             {
                 IsVelocityModifier = CommandScript.VelModOptions.Both,
                 VelocityModifier = new Vector2(-2, 0)
