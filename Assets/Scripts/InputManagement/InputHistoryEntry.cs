@@ -16,10 +16,10 @@ namespace Assets.Scripts.InputManagement
 
         #region Constructor(s)
 
-        public InputHistoryEntry(InputEnum input, int timestamp)
+        public InputHistoryEntry(InputEnum input, int gap)
         {
             Input = input;
-            Gap = timestamp;
+            Gap = gap;
         }
 
         #endregion /Constructor(s)
