@@ -322,11 +322,11 @@ namespace Assets.Scripts.InputManagement
                 return;
             }
 
-            var commandScriptId = CommandMatcher.GetMatchingCommand(InputHistory, Commands);
-            if (commandScriptId >= 0)
+            var commandIndex = CommandMatcher.GetMatchingCommand(InputHistory, Commands);
+            if (commandIndex >= 0)
             {
                 // The matcher returns a list position; this maps it to the command's script index.
-                var command = Commands[commandScriptId];
+                var command = Commands[commandIndex];
                 BroadcastCommand(command.ScriptIndex);
             }
 
