@@ -240,7 +240,7 @@ public class PlrCtrl : MonoBehaviour, IScriptExecutor
     {
         var script = (CommandScript)CurrentScript.Value;
 
-        if (script.Index == PlrCtrl.CSI_JUMP)
+        if (script.Index == CSI_JUMP)
         {
             IsJumping = true;
             rb2d.velocity = new Vector2(rb2d.velocity.x, Movement.ApplyLimitedMovement(rb2d.velocity.y, script.VelocityModifier.y, 0, JumpImpulse));
